@@ -847,8 +847,10 @@ namespace HumidityCalculator
         private void MixingRatio_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
 
-            // Closing this form ends the whole application, not just this window.
-            Application.Exit();
+            // Closing this form ends the whole application, not just this window. Application.Exit
+            // raises FormClosing again on every open form, so that call must not exit once more.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
             
         }
         #endregion
