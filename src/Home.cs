@@ -55,9 +55,9 @@ namespace HumidityCalculator
 		/// <summary>
 		/// Home on the Mixing Ratio form: take its position before this form is shown again
 		/// </summary>
-		private void MixingRatio_setpstion1(object sender, eventargs1 ex)
+		private void MixingRatio_setpstion1(object sender, PositionEventArgs ex)
 		{
-			this.Location = new System.Drawing.Point(ex.x1, ex.y1);
+			this.Location = new System.Drawing.Point(ex.X, ex.Y);
 		}
 		#endregion
 	}

@@ -41,7 +41,7 @@ namespace HumidityCalculator
         static bool BargVal = false;
         static bool PsigVal = false;
 
-		public delegate void setPosition(object sender,eventargs1 ex);
+		public delegate void setPosition(object sender,PositionEventArgs ex);
         setPosition h;
         /// <summary>
         /// Static working values kept between clicks. td, p and mrt hold °C, MPa(abs) and g/kg once
@@ -450,7 +450,7 @@ namespace HumidityCalculator
         {
             int x = this.Location.X;
             int y = this.Location.Y;
-            eventargs1  e1 = new eventargs1(x,y);
+            PositionEventArgs  e1 = new PositionEventArgs(x,y);
             // h is invoked directly, so a handler must be attached to setpstion1 before Home is
             // clicked. The handler receives this form's position so the owner can open at the same
             // place.
@@ -910,22 +910,22 @@ namespace HumidityCalculator
         }
 	}
 
-    #region " eventargs1 class"
+    #region " PositionEventArgs class"
     /// <summary>
     /// Carries the form's X and Y screen position to setpstion1 handlers.
     /// </summary>
-    public class eventargs1 : EventArgs
+    public class PositionEventArgs : EventArgs
     {
         private int x;
         private int y;
 
-        public eventargs1(int x11, int y11)
+        public PositionEventArgs(int x, int y)
         {
-            this.x = x11;
-            this.y = y11;
+            this.x = x;
+            this.y = y;
         }
 
-        public int x1
+        public int X
         {
             get
             {
@@ -936,7 +936,7 @@ namespace HumidityCalculator
                 x = value;
             }
         }
-        public int y1
+        public int Y
         {
             get
             {
