@@ -47,7 +47,7 @@ namespace HumidityCalculator
 		{
 			MixingRatio frm = new MixingRatio();
 			frm.Owner = this;
-			frm.setpstion1 += new MixingRatio.setPosition(this.MixingRatio_setpstion1);
+			frm.SetOwnerPosition += new MixingRatio.setPosition(this.MixingRatio_SetOwnerPosition);
 			frm.Show();
 			this.Hide();
 		}
@@ -55,7 +55,7 @@ namespace HumidityCalculator
 		/// <summary>
 		/// Home on the Mixing Ratio form: take its position before this form is shown again
 		/// </summary>
-		private void MixingRatio_setpstion1(object sender, PositionEventArgs ex)
+		private void MixingRatio_SetOwnerPosition(object sender, PositionEventArgs ex)
 		{
 			this.Location = new System.Drawing.Point(ex.X, ex.Y);
 		}

@@ -42,7 +42,7 @@ namespace HumidityCalculator
         static bool PsigVal = false;
 
 		public delegate void setPosition(object sender,PositionEventArgs ex);
-        setPosition h;
+        setPosition setOwnerPosition;
         /// <summary>
         /// Static working values kept between clicks. td, p and mrt hold °C, MPa(abs) and g/kg once
         /// btnCalculate_Click has converted them.
@@ -52,19 +52,19 @@ namespace HumidityCalculator
         static double p = 0.0;
         static double mrt = 0.0;
 
-        #region " setpstion"
-        public event setPosition setpstion1
+        #region " SetOwnerPosition"
+        public event setPosition SetOwnerPosition
         {
             // Synchronized locks on the form instance around the delegate update.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                setOwnerPosition += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                setOwnerPosition -= value;
             }
         }
 		#endregion
@@ -448,13 +448,10 @@ namespace HumidityCalculator
         /// </summary>
         private void btnHome_Click(object sender, System.EventArgs e)
         {
-            int x = this.Location.X;
-            int y = this.Location.Y;
-            PositionEventArgs  e1 = new PositionEventArgs(x,y);
-            // h is invoked directly, so a handler must be attached to setpstion1 before Home is
-            // clicked. The handler receives this form's position so the owner can open at the same
-            // place.
-            h(this,e1);
+            // setOwnerPosition is invoked directly, so a handler must be attached to SetOwnerPosition
+            // before Home is clicked. The handler receives this form's position so the owner can open
+            // at the same place.
+            setOwnerPosition(this,new PositionEventArgs(this.Location.X,this.Location.Y));
             this.Owner.Show();
             this.Hide();
         }
@@ -912,7 +909,7 @@ namespace HumidityCalculator
 
     #region " PositionEventArgs class"
     /// <summary>
-    /// Carries the form's X and Y screen position to setpstion1 handlers.
+    /// Carries the form's X and Y screen position to SetOwnerPosition handlers.
     /// </summary>
     public class PositionEventArgs : EventArgs
     {
