@@ -354,7 +354,7 @@ namespace HumidityCalculator
 		#endregion
         
         #region " fill in the temp. combobox==================="
-        private void FillTeperature()
+        private void FillTemperature()
         {
             this.cbmUnit.Items.Clear();
             // Index 0 must stay C and index 1 F, because btnCalculate_Click tests index 1 for F.
@@ -395,7 +395,7 @@ namespace HumidityCalculator
         {
             this.txtDewPointTemperature.Focus();
             this.FillPressure();
-            this.FillTeperature();
+            this.FillTemperature();
             // Owner must be set before the form loads. StartPosition is Manual, so this location
             // holds.
             this.Location = new System.Drawing.Point(Owner.Location.X,Owner.Location.Y); 
@@ -497,7 +497,7 @@ namespace HumidityCalculator
                     mrt = Convert.ToDouble(stmRaitoStr);
                 }
 
-                // Index 1 is "F", as filled in FillTeperature. The formulas below need °C.
+                // Index 1 is "F", as filled in FillTemperature. The formulas below need °C.
                 if (cbmUnit.SelectedIndex == 1)
                 {
 
