@@ -471,14 +471,13 @@ namespace HumidityCalculator
             else
             {
                 string TempStr =  txtDewPointTemperature.Text;
-                string stmRaitoStr = txtMixingRatio.Text;
+                string mixRatioStr = txtMixingRatio.Text;
                 string PressureStr =  txtPressure.Text;
-                string log;
-                double lnPWS, lnPWSi, Pw;
+                double lnPwsIce, lnPwsWater, Pw;
                 double stmRatio; // Double preciesion_value;
                 double wtDry;
                 double mixRatio; // Double preciesion_value;
-                double lnPWSs, lnStmPrs; // Double preciesion_value;
+                double pressurePa, Pws; // Double preciesion_value;
 
                 // A blank field leaves its static at the value from an earlier click. The branch
                 // picked below never reads that field's value.
@@ -492,9 +491,9 @@ namespace HumidityCalculator
                     p = Convert.ToDouble(PressureStr);
                 }
 
-                if (stmRaitoStr != "")
+                if (mixRatioStr != "")
                 {
-                    mrt = Convert.ToDouble(stmRaitoStr);
+                    mrt = Convert.ToDouble(mixRatioStr);
                 }
 
                 // Index 1 is "F", as filled in FillTemperature. The formulas below need °C.
@@ -511,14 +510,12 @@ namespace HumidityCalculator
                 if (PsiaVal == true)
                 {
                     p = p / 145;
-                    log = string.Format("{0:0.0000}", p);
-                    p = Convert.ToDouble(log);
+                    p = Convert.ToDouble(string.Format("{0:0.0000}", p));
                 }
                 else if (BargVal == true)
                 {
                     p = p / 10 + 0.101325;
-                    log = string.Format("{0:0.0000}", p);
-                    p = Convert.ToDouble(log);
+                    p = Convert.ToDouble(string.Format("{0:0.0000}", p));
                 }
                 else if (PsigVal == true)
                 {
@@ -526,42 +523,40 @@ namespace HumidityCalculator
                     double tempval = p;
                     tempval = tempval + 14.7;
                     p = tempval / 145;
-                    log = string.Format("{0:0.0000}", p);
-                    p = Convert.ToDouble(log);
+                    p = Convert.ToDouble(string.Format("{0:0.0000}", p));
                 }
 
                 // Two Magnus-type fits of ln(saturation pressure in Pa) against td in °C. The
-                // 22.46/272.62 pair is used at or below 0 and the 17.62/243.12 pair above 0, as
-                // chosen just below.
-                lnPWS = Math.Log(611.2) + (22.46 * td / (272.62 + td));
-                lnPWSi = Math.Log(611.2) + (17.62 * td / (243.12 + td));
+                // 22.46/272.62 pair, over ice, is used at or below 0 and the 17.62/243.12 pair,
+                // over water, above 0, as chosen just below.
+                lnPwsIce = Math.Log(611.2) + (22.46 * td / (272.62 + td));
+                lnPwsWater = Math.Log(611.2) + (17.62 * td / (243.12 + td));
 
-                lnStmPrs = 0.0;
+                Pws = 0.0;
 
                 if (td > 0)
                 {
                     // 2.30258 is close to ln 10, so 10^(x/2.30258) is about e^x. This turns the
-                    // log back into the saturation vapour pressure in Pa, despite the name
-                    // lnStmPrs. At td = 0 both fits give ln(611.2), so the result is about 611.2
-                    // Pa.
-                    lnStmPrs = Math.Pow(10,(lnPWSi/2.30258));
+                    // log back into the saturation vapour pressure Pws in Pa. At td = 0 both fits
+                    // give ln(611.2), so the result is about 611.2 Pa.
+                    Pws = Math.Pow(10,(lnPwsWater/2.30258));
                 }
                 else if (td <= 0)
                 {
-                    lnStmPrs = Math.Pow(10, (lnPWS / 2.30258));
+                    Pws = Math.Pow(10, (lnPwsIce / 2.30258));
                 }
 
                 
 
                 if (txtDewPointTemperature.Text != "" && txtPressure.Text != "" && txtMixingRatio.Text == "")
                 {
-                    Pw = lnStmPrs;
-                    lnPWSs = p * 1000000;
+                    Pw = Pws;
+                    pressurePa = p * 1000000;
                     // Mixing ratio from vapour pressure Pw and total pressure, both in Pa: Pw/(P -
                     // Pw), times 18/29 for water over dry air, times 1000 for g/kg. Example: td 20
                     // °C gives Pw ≈ 2332 Pa. At 0.1 MPa that is 2332/97668 ≈ 0.02388, times 18/29
                     // ≈ 0.01482, so 14.82 g/kg.
-                    stmRatio = Pw / (lnPWSs - Pw);
+                    stmRatio = Pw / (pressurePa - Pw);
                     wtDry = (18.0 * stmRatio) / 29.0;
                     mixRatio = (wtDry * 1000);
 
@@ -590,7 +585,7 @@ namespace HumidityCalculator
                     // gives infinity rather than an exception.
                     val1 = 29.0 * mrt;
                     val2 = 18000 + val1;
-                    Pw = lnStmPrs;
+                    Pw = Pws;
                     val3 = val2 * Pw;
                     double Pressure = val3 / val1;
                     Pressure = Pressure / Math.Pow(10, 6);
