@@ -520,9 +520,7 @@ namespace HumidityCalculator
                 else if (PsigVal == true)
                 {
 
-                    double tempval = p;
-                    tempval = tempval + 14.7;
-                    p = tempval / 145;
+                    p = (p + 14.7) / 145;
                     p = Convert.ToDouble(string.Format("{0:0.0000}", p));
                 }
 
@@ -605,9 +603,7 @@ namespace HumidityCalculator
                     }
                     else if (PsigVal == true)
                     {
-                        double tempval1 = Pressure;
-                        tempval1 = tempval1 * 145;
-                        Pressure = tempval1 - 14.7;
+                        Pressure = Pressure * 145 - 14.7;
                         txtPressure.Text = string.Format("{0:0.000}", Pressure);
                     }
                     else
@@ -723,9 +719,7 @@ namespace HumidityCalculator
                     else if (PsigVal == true)
                     {
 
-                        double tempval = p;
-                        tempval = tempval + 14.7;
-                        p = tempval / 145;
+                        p = (p + 14.7) / 145;
                         txtPressure.Text = string.Format("{0:0.0000}", p);
                     }
                     lblPressure.Text = "MPa(abs)";
@@ -743,17 +737,13 @@ namespace HumidityCalculator
                     }
                     else if (BargVal == true)
                     {
-                        double tempval = p;
-                        tempval = tempval / 10 + 0.101325;
-                        p = tempval * 145;
+                        p = (p / 10 + 0.101325) * 145;
                         txtPressure.Text = string.Format("{0:0.0000}", p);
                     }
                     else if (PsigVal == true)
                     {
 
-                        double tempval = p;
-                        tempval = tempval + 14.7;
-                        p = tempval;
+                        p = p + 14.7;
                         txtPressure.Text = string.Format("{0:0.0000}", p);
                     }
                     lblPressure.Text = "psia";
@@ -766,9 +756,7 @@ namespace HumidityCalculator
                 {
                     if (PsiaVal == true)
                     {
-                        double tempval = p;
-                        tempval = tempval / 145;
-                        p = (tempval - 0.101325) * 10;
+                        p = (p / 145 - 0.101325) * 10;
                         txtPressure.Text = string.Format("{0:0.0000}", p);
                     }
                     else if (MpaVal == true)
@@ -778,10 +766,7 @@ namespace HumidityCalculator
                     }
                     else if (PsigVal == true)
                     {
-                        double tempval = p;
-                        tempval = tempval + 14.7;
-                        double temp = tempval / 145;
-                        p = (temp - 0.101325) * 10;
+                        p = ((p + 14.7) / 145 - 0.101325) * 10;
                         txtPressure.Text = string.Format("{0:0.0000}", p);
                     }
                     lblPressure.Text = "barg";
@@ -799,16 +784,12 @@ namespace HumidityCalculator
                     }
                     else if (BargVal == true)
                     {
-                        double temp = p/10 + 0.101325;
-                        temp = temp * 145;
-                        p = temp - 14.7;
+                        p = (p / 10 + 0.101325) * 145 - 14.7;
                         txtPressure.Text = string.Format("{0:0.0000}", p);
                     }
                     else if (MpaVal == true)
                     {
-                        double tempval = p;
-                        tempval = tempval * 145;
-                        p = tempval - 14.7;
+                        p = p * 145 - 14.7;
                         txtPressure.Text = string.Format("{0:0.0000}", p);
                     }
                     lblPressure.Text = "psig";
