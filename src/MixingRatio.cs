@@ -835,12 +835,10 @@ namespace HumidityCalculator
         /// </summary>
         private void txtDewPointTemperature_Leave(object sender, System.EventArgs e)
         {
-            bool i;
             if (txtDewPointTemperature.Text != "")
             {
                 // Non-numeric text is cleared and focus is sent back to the box.
-                i = Utility.IsNumeric(txtDewPointTemperature.Text);
-                if (i == false)
+                if (Utility.IsNumeric(txtDewPointTemperature.Text) == false)
                 {
                     txtDewPointTemperature.Text = "";
                     MessageBox.Show("Only numeric value is allowed", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -852,11 +850,9 @@ namespace HumidityCalculator
 
         private void txtPressure_Leave(object sender, System.EventArgs e)
         {
-            bool i;
             if (txtPressure.Text != "")
             {
-                i = Utility.IsNumeric(txtPressure.Text);
-                if (i == false)
+                if (Utility.IsNumeric(txtPressure.Text) == false)
                 {
                     txtPressure.Text = "";
                     MessageBox.Show("Only numeric value is allowed", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -869,11 +865,9 @@ namespace HumidityCalculator
 
         private void txtMixingRatio_Leave(object sender, System.EventArgs e)
         {
-            bool i;
             if (txtMixingRatio.Text != "")
             {
-                i = Utility.IsNumeric(txtMixingRatio.Text);
-                if (i == false)
+                if (Utility.IsNumeric(txtMixingRatio.Text) == false)
                 {
                     txtMixingRatio.Text = "";
                     MessageBox.Show("Only numeric value is allowed", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
